@@ -21,9 +21,7 @@ namespace UpdateLauncher {
                     length = args.Length;
                     string finalArg = "";
                     for (int i = 1; i < length; i++) {
-                        // Each argument is passed through unquoted with a leading space, so one
-                        // containing spaces reaches the installer as several.
-                        finalArg = finalArg + " " + args[i];
+                        finalArg = finalArg + " \"" + args[i] + "\"";
                     }
                     info.Arguments = " -jar C:\\GalvoVia\\GalvoViaInstaller.jar" + finalArg;
                 }

@@ -21,11 +21,11 @@ namespace UpdateLauncher.Tests {
         }
 
         [Fact]
-        public void StartsInstallerWithArguments() {
+        public void StartsInstallerWithEachArgumentWhole() {
             string stubs = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../stubs/bin"));
-            string output = Run(out int exitCode, stubs, "-dir", "C:\\GalvoVia");
+            string output = Run(out int exitCode, stubs, "-dir", "C:\\Program Files\\GalvoVia");
             Assert.Equal(0, exitCode);
-            Assert.Equal("-jar\nC:\\GalvoVia\\GalvoViaInstaller.jar\n-dir\nC:\\GalvoVia\n", output);
+            Assert.Equal("-jar\nC:\\GalvoVia\\GalvoViaInstaller.jar\n-dir\nC:\\Program Files\\GalvoVia\n", output);
         }
 
         [Fact]
