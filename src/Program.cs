@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Text.RegularExpressions;
 
 namespace UpdateLauncher {
     class Program {
@@ -21,7 +22,9 @@ namespace UpdateLauncher {
                     length = args.Length;
                     string finalArg = "";
                     for (int i = 1; i < length; i++) {
-                        finalArg = finalArg + " \"" + args[i] + "\"";
+                        // Backslashes before a quote or the end are doubled and each quote escaped,
+                        // so the argument reaches the installer as it was given.
+                        finalArg = finalArg + " \"" + Regex.Replace(args[i], @"(\\*)(""|\z)", "$1$1$2").Replace("\"", "\\\"") + "\"";
                     }
                     info.Arguments = " -jar C:\\GalvoVia\\GalvoViaInstaller.jar" + finalArg;
                 }

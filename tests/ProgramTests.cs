@@ -23,9 +23,9 @@ namespace UpdateLauncher.Tests {
         [Fact]
         public void StartsInstallerWithEachArgumentWhole() {
             string stubs = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../stubs/bin"));
-            string output = Run(out int exitCode, stubs, "-dir", "C:\\Program Files\\GalvoVia");
+            string output = Run(out int exitCode, stubs, "-dir", "C:\\Program Files\\GalvoVia\\", "-name", "a \"b\"");
             Assert.Equal(0, exitCode);
-            Assert.Equal("-jar\nC:\\GalvoVia\\GalvoViaInstaller.jar\n-dir\nC:\\Program Files\\GalvoVia\n", output);
+            Assert.Equal("-jar\nC:\\GalvoVia\\GalvoViaInstaller.jar\n-dir\nC:\\Program Files\\GalvoVia\\\n-name\na \"b\"\n", output);
         }
 
         [Fact]
